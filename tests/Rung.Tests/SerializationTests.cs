@@ -82,19 +82,14 @@ namespace Rung.Tests
         }
 
         [Fact]
-        public void XmlSerializerErrorPaths()
-        {
-            Assert.Null(XmlSerializer.Deserialize<DataSegment>("  "));
-            Assert.Null(XmlSerializer.Deserialize(" "));
-            Assert.Equal("", XmlSerializer.Serialize(new Dictionary<string, int>()));
-        }
-
-        [Fact]
-        public void XmlSerializerReadsAnAnyTypeDocument()
+        public void XmlSerializerReadsAnyTypeAndFailsQuietly()
         {
             string xml = "<anyType xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xsi:type=\"xsd:int\">42</anyType>";
 
             Assert.Equal(42, XmlSerializer.Deserialize(xml));
+            Assert.Null(XmlSerializer.Deserialize(" "));
+            Assert.Null(XmlSerializer.Deserialize<DataSegment>("  "));
+            Assert.Equal("", XmlSerializer.Serialize(new Dictionary<string, int>()));
         }
     }
 }
