@@ -36,7 +36,7 @@ namespace Rung.WinFormControls.WinFormEx
                 }    
             }
 
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 // A custom theme takes its colour from ColorArgb; after this, mArgb holds that
                 // colour and is no longer 1.
@@ -74,7 +74,8 @@ namespace Rung.WinFormControls.WinFormEx
                     IntPtr hdc = NativeMethods.GetWindowDC(m.HWnd);
                     
                     Graphics g = Graphics.FromHdc(hdc);
-                    g.FillRectangle(new LinearGradientBrush(rcMax, Color.Pink, Color.Purple, LinearGradientMode.BackwardDiagonal), rcMax); 
+                    LinearGradientBrush brush = new LinearGradientBrush(rcMax, Color.Pink, Color.Purple, LinearGradientMode.BackwardDiagonal);
+                    g.FillRectangle(brush, rcMax); 
                     StringFormat stringFormat = new StringFormat();
                     stringFormat.Alignment =  StringAlignment.Center;
                     stringFormat.LineAlignment = StringAlignment.Center;
@@ -83,6 +84,8 @@ namespace Rung.WinFormControls.WinFormEx
 
                     g.DrawImage(Rung.WinFormControls.Properties.Resources.Max,new System.Drawing.Point(this.Width - 40,6));
 
+                    brush.Dispose();
+                    stringFormat.Dispose();
                     g.Dispose();
                     NativeMethods.ReleaseDC(m.HWnd, hdc);
                     break;

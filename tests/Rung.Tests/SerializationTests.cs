@@ -88,6 +88,7 @@ namespace Rung.Tests
 
             Assert.Equal(42, XmlSerializer.Deserialize(xml));
             Assert.Null(XmlSerializer.Deserialize(" "));
+            Assert.Null(XmlSerializer.Deserialize(XmlSerializer.Serialize(NewSegment())));
             Assert.Null(XmlSerializer.Deserialize<DataSegment>("  "));
             Assert.Equal("", XmlSerializer.Serialize(new Dictionary<string, int>()));
         }

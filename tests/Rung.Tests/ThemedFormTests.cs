@@ -38,6 +38,15 @@ namespace Rung.Tests
         {
         }
 
+        public class DrawAfterBaseForm : BlueForm
+        {
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                base.OnPaint(e);
+                e.Graphics.FillRectangle(Brushes.Red, 0, 0, 1, 1);
+            }
+        }
+
         [FormTheme(FormTheme.Office2003Custom, unchecked((int)0xFF008000))]
         public class GreenForm : TestForm
         {
@@ -50,7 +59,7 @@ namespace Rung.Tests
 
         private static void AssertGradient(Color start, Bitmap bitmap)
         {
-            AssertNear(start, bitmap.GetPixel(0, 0));
+            AssertNear(start, bitmap.GetPixel(1, 1));
             AssertNear(Color.White, bitmap.GetPixel(bitmap.Width - 1, bitmap.Height - 1));
         }
 
@@ -89,6 +98,7 @@ namespace Rung.Tests
         {
             AssertGradient(Color.Blue, new BlueForm().PaintToBitmap());
             AssertGradient(Color.FromArgb(0, 128, 0), new GreenForm().PaintToBitmap());
+            Assert.Equal(Color.Red.ToArgb(), new DrawAfterBaseForm().PaintToBitmap().GetPixel(0, 0).ToArgb());
 
             Bitmap plain = new TestForm { BackColor = Color.Red }.PaintToBitmap();
             Assert.Equal(Color.Red.ToArgb(), plain.GetPixel(0, 0).ToArgb());

@@ -83,15 +83,16 @@ namespace Rung.WinFormControls.WinFormEx.Designer
 
         public static void Office2003BackgroundPaint(Rectangle rect, Graphics g, Color startColor)
         {
-            // Dark lines go on the top, left and bottom edges; the right edge has none.
-            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Top), new Point(rect.Right, rect.Top));
-            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Top), new Point(rect.Left, rect.Bottom));
-            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Bottom), new Point(rect.Right, rect.Bottom));
             // The gradient runs diagonally from startColor at the top-left to white at the
             // bottom-right.
             LinearGradientBrush brush = new LinearGradientBrush(new Point(rect.Left, rect.Top), new Point(rect.Right, rect.Bottom), startColor, Color.White);
             brush.GammaCorrection = true;
             g.FillRectangle(brush, rect);
+            brush.Dispose();
+            // Dark lines go on the top, left and bottom edges; the right edge has none.
+            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Top), new Point(rect.Right, rect.Top));
+            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Top), new Point(rect.Left, rect.Bottom));
+            g.DrawLine(SystemPens.ControlDarkDark, new Point(rect.Left, rect.Bottom), new Point(rect.Right, rect.Bottom));
         }
 
         /// <summary>

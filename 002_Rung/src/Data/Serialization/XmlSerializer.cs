@@ -35,7 +35,7 @@ namespace Rung.Data.Serialization
             if (xmlSource.Trim() == "")
                 return null;
 
-            object obj = new object();
+            object obj = null;
             try
             {
                 System.Xml.Serialization.XmlSerializer xmlSzr = new System.Xml.Serialization.XmlSerializer(typeof(object));
