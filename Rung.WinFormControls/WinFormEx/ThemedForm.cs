@@ -27,31 +27,27 @@ namespace Rung.WinFormControls.WinFormEx
             // The theme attribute is read once and cached until ThemeFresh clears it.
             if (!mArgb.HasValue)
             {
-                object[] obj = this.GetType().GetCustomAttributes(typeof(FormThemeAttribute), true);
-                if (obj != null)
+                object[] attributes = this.GetType().GetCustomAttributes(typeof(FormThemeAttribute), true);
+                if (attributes != null)
                 {
                     // The enum value is used directly as the ARGB colour, so each preset member is
                     // also its colour.
-                    mArgb = (int)((FormThemeAttribute)(obj[0])).Theme;
+                    mArgb = (int)((FormThemeAttribute)attributes[0]).Theme;
                 }    
             }
 
             Graphics g = e.Graphics;
+            // A custom theme takes its colour from ColorArgb; after this, mArgb holds that
+            // colour and is no longer 1.
+            if (mArgb == (int)FormTheme.Office2003Custom && mArgb.HasValue)
             {
-                // A custom theme takes its colour from ColorArgb; after this, mArgb holds that
-                // colour and is no longer 1.
-                if (mArgb == (int)FormTheme.Office2003Custom && mArgb.HasValue)
-                {
-                    this.GetType().GetCustomAttributes(true);
-                    mArgb = ((FormThemeAttribute)(this.GetType().GetCustomAttributes(typeof(FormThemeAttribute), true)[0])).ColorArgb;
-                    FormThemeAttribute.Office2003BackgroundPaint(ClientRectangle, g, Color.FromArgb(mArgb.Value)); 
-                }
-                else if (mArgb < 0 && mArgb.HasValue)
-                {
-                    FormThemeAttribute.Office2003BackgroundPaint(ClientRectangle, g, Color.FromArgb(mArgb.Value)); 
-                }
-
-            } ;
+                mArgb = ((FormThemeAttribute)(this.GetType().GetCustomAttributes(typeof(FormThemeAttribute), true)[0])).ColorArgb;
+                FormThemeAttribute.Office2003BackgroundPaint(ClientRectangle, g, Color.FromArgb(mArgb.Value)); 
+            }
+            else if (mArgb < 0 && mArgb.HasValue)
+            {
+                FormThemeAttribute.Office2003BackgroundPaint(ClientRectangle, g, Color.FromArgb(mArgb.Value)); 
+            }
         }
 
 
@@ -60,7 +56,7 @@ namespace Rung.WinFormControls.WinFormEx
         {
             // The extra button sits at fixed window coordinates; the same rectangle is used for
             // painting and for hit testing.
-            Rectangle rcMax = new Rectangle(205, 4, 20, 18); ;
+            Rectangle rcMax = new Rectangle(205, 4, 20, 18);
             // The default non-client painting runs first so the extra button is drawn on top of
             // it.
             base.WndProc(ref m);
@@ -82,7 +78,7 @@ namespace Rung.WinFormControls.WinFormEx
                     g.DrawString("√ ", this.Font, Brushes.BlanchedAlmond, rcMax, stringFormat);
 
 
-                    g.DrawImage(Rung.WinFormControls.Properties.Resources.Max,new System.Drawing.Point(this.Width - 40,6));
+                    g.DrawImage(Rung.WinFormControls.Properties.Resources.Max,new Point(this.Width - 40,6));
 
                     brush.Dispose();
                     stringFormat.Dispose();

@@ -42,12 +42,12 @@ namespace Rung.WinFormControls.WinFormEx.Designer
         /// <summary>
         /// custom colour
         /// </summary>
-        Office2003Custom = unchecked((int)1),
+        Office2003Custom = 1,
 
         /// <summary>
         /// None
         /// </summary>
-        None = unchecked((int)0x7fffffff)
+        None = 0x7fffffff
     }
 
 
@@ -105,8 +105,7 @@ namespace Rung.WinFormControls.WinFormEx.Designer
 
         public static void Office2003BackgroundPaintBlue(Rectangle rect, Graphics g)
         {
-            System.Drawing.Color color = System.Drawing.Color.LightSkyBlue;
-            Office2003BackgroundPaint(rect, g, color);
+            Office2003BackgroundPaint(rect, g, Color.LightSkyBlue);
         }
     }
 
