@@ -56,20 +56,13 @@ namespace Rung.Common
             get
             {
                 TimeSpan span = Elapsed;
-                string str;
+                string str = string.Format("{0}.{1:000}秒", span.Seconds, span.Milliseconds);
 
-                int mint = span.Milliseconds;
-                int sint = span.Seconds;
-                str = string.Format("{0}.{1:000}秒", sint, mint);
+                if (span.Minutes > 0) str = string.Format("{0}分{1}", span.Minutes, str);
 
-                int minint = span.Minutes;
-                if (minint > 0) str = string.Format("{0}分{1}", minint, str);
+                if (span.Hours > 0) str = string.Format("{0}时{1}", span.Hours, str);
 
-                int hourint = span.Hours;
-                if (hourint > 0) str = string.Format("{0}时{1}", hourint, str);
-
-                int dayint = span.Days;
-                if (dayint > 0) str = string.Format("{0}天{1}", dayint, str);
+                if (span.Days > 0) str = string.Format("{0}天{1}", span.Days, str);
 
                 return str;
             }
