@@ -20,10 +20,10 @@ namespace Rung.Data.Serialization
                 lBinaryFormatter.Serialize(lMemoryStream, pObj);
                 lMemoryStream.Position = 0;
 
-                byte[] lDeserializedBytes = new byte[lMemoryStream.Length];
-                lMemoryStream.Read(lDeserializedBytes, 0, lDeserializedBytes.Length);
+                byte[] lSerializedBytes = new byte[lMemoryStream.Length];
+                lMemoryStream.Read(lSerializedBytes, 0, lSerializedBytes.Length);
 
-                return lDeserializedBytes;
+                return lSerializedBytes;
             }
             finally
             {
